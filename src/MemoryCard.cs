@@ -56,6 +56,7 @@ public class MemoryCard : MonoBehaviour
     void Start()
     {
         _audio = GetComponent<AudioSource>();
+        StartCoroutine(PlaySoundStartCard());
 
         cardAnimation = cardBackGO.GetComponent<Animator>();
 
@@ -83,6 +84,7 @@ public class MemoryCard : MonoBehaviour
             controller.CardRevealed(this);
 
             if (isAnimationProcessing) return;
+            StartCoroutine(flip());
             StartCoroutine(PlayCard());
         }
     }
@@ -90,6 +92,7 @@ public class MemoryCard : MonoBehaviour
     public void Unreveal()
     {
         cardBack.SetActive(true);
+        StartCoroutine(flip());
     }
 
     [HideInInspector]

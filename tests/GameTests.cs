@@ -63,7 +63,7 @@ public class GameTests
     }
 
     [Fact]
-    public void BoardHasTwelveShuffledPairsInTwoRowsOfSix()
+    public void BoardHasTwelveShuffledPairsInTwoRowsOfSixAndPlaysTheStartSound()
     {
         Begin("Fase_1");
         var cards = Cards();
@@ -74,6 +74,7 @@ public class GameTests
         var grid = from col in Enumerable.Range(0, 6) from row in Enumerable.Range(0, 2) select ((double)col, (double)row);
         Assert.Equal(grid.OrderBy(c => c), cells.OrderBy(c => c));
         Assert.All(cards, c => Assert.Equal("carta_" + c.id, c.GetComponent<SpriteRenderer>().sprite.name));
+        Assert.All(cards, c => Assert.Equal(c.soundStart, c.GetComponent<AudioSource>().Played));
     }
 
     [Fact]
@@ -101,6 +102,21 @@ public class GameTests
         var third = Cards().First(c => !pair.Contains(c));
         Click(third);
         Assert.True(third.cardBackGO.activeSelf);
+    }
+
+    [Fact]
+    public void RevealedCardTurnsFaceUpAndBackAfterAMismatch()
+    {
+        Begin("Fase_1");
+        var pair = Pair(matching: false);
+        Click(pair[0]);
+        Engine.Run(1.1f);
+        Assert.InRange(pair[0].transform.eulerAngles.y, 175f, 180f);
+        Assert.True(pair[0].isFaceUp);
+        Click(pair[1]);
+        Engine.Run(2.7f);
+        Assert.InRange(pair[0].transform.eulerAngles.y, 0f, 5f);
+        Assert.False(pair[0].isFaceUp);
     }
 
     [Fact]
