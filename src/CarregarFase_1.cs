@@ -17,14 +17,13 @@ public class CarregarFase_1 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        //Chama a coroutine
+        StartCoroutine(CarregarFase1());
     }
 
     // Update is called once per frame
     void Update()
     {
-        //Chama a coroutine
-        StartCoroutine(CarregarFase1());
 
     }
 

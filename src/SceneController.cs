@@ -133,16 +133,12 @@ public class SceneController : MonoBehaviour
     private AudioSource _audio;
 
     /// <summary>
-    /// Both checks run every frame, so the win coroutine is started again on each frame while
-    /// _score is 6.
+    /// The loss check runs every frame; the win coroutine starts once for each match, in CheckMatch.
     /// </summary>
     private void Update()
     {
         //Chamando o metodo 
         AlternarPersonagemPerdedor();
-
-        //Chama a coroutine - animação do personagem vencedor
-        StartCoroutine(PersonagemVencedor());
     }
 
     //Tem que ser sempre Awake pra ser na hora e não ter problema no animador
@@ -338,6 +334,9 @@ public class SceneController : MonoBehaviour
             // The score picks which icon and text step plays; each step shows its answer sprite,
             // then after waitText moves to the next question.
             _score++;
+
+            //Chama a coroutine - animação do personagem vencedor
+            StartCoroutine(PersonagemVencedor());
 
             //primeiro icone + valor
 

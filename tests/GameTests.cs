@@ -34,11 +34,29 @@ public class GameTests
         foreach (var card in cards) Scenes.Click(card.gameObject);
     }
 
+    static void MatchAllPairs()
+    {
+        for (int id = 0; id < 6; id++)
+        {
+            Engine.Run(3.4f);
+            Click(Cards().Where(c => c.id == id).ToArray());
+        }
+    }
+
     static StringWriter Printed()
     {
         var printed = new StringWriter();
         Console.SetOut(printed);
         return printed;
+    }
+
+    // Runs the frames and counts the lines the engine reports, such as a scene that is not listed.
+    static int ReportedWithin(float seconds)
+    {
+        var errors = new StringWriter();
+        Console.SetError(errors);
+        Engine.Run(seconds);
+        return errors.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Length;
     }
 
     [Fact]
@@ -60,6 +78,11 @@ public class GameTests
         Assert.Equal("Intervalo", Engine.SceneName);
         Engine.Run(1.6f);
         Assert.Equal("Fase_1", Engine.SceneName);
+
+        // The interval asks for its level once, not once a frame: a level not listed is reported once.
+        Begin("Intervalo");
+        Find("Intervalo").GetComponent<CarregarFase_1>().nomeDoLevel = "Fase_2";
+        Assert.Equal(1, ReportedWithin(2f));
     }
 
     [Fact]
@@ -176,15 +199,17 @@ public class GameTests
     public void SixthPairShowsTheWinnerThenLoadsFinal()
     {
         Begin("Fase_1");
-        for (int id = 0; id < 6; id++)
-        {
-            Engine.Run(3.4f);
-            Click(Cards().Where(c => c.id == id).ToArray());
-        }
+        MatchAllPairs();
         Assert.True(Find("Venceu").activeSelf);
         Assert.Equal("Vencedor", State("Venceu"));
         Engine.Run(2.1f);
         Assert.Equal("Final", Engine.SceneName);
+
+        // The win asks for the next scene once, not once a frame: a scene not listed is reported once.
+        Begin("Fase_1");
+        Find("Controller").GetComponent<SceneController>().proximaCena = "Final_2";
+        MatchAllPairs();
+        Assert.Equal(1, ReportedWithin(3f));
     }
 
     [Fact]
