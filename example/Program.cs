@@ -15,7 +15,7 @@ string line;
 while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    var shown = Engine.Objects.Where(o => o.activeInHierarchy).ToList();
+    var shown = Shown();
     if (words.Length == 2 && words[0] == "click" && int.TryParse(words[1], out int n) && n >= 1 && n <= shown.Count)
         Scenes.Click(shown[n - 1]);
     else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], out float seconds))
@@ -28,11 +28,14 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
     Show();
 }
 
+// The listing: the scene's active objects, numbered from 1 by Show and by `click N`.
+static List<GameObject> Shown() => Engine.Objects.Where(o => o.activeInHierarchy).ToList();
+
 static void Show()
 {
     Console.WriteLine("== " + Engine.SceneName);
     int n = 0;
-    foreach (var o in Engine.Objects.Where(o => o.activeInHierarchy))
+    foreach (var o in Shown())
     {
         var seen = new List<string> { o.name };
         var text = o.GetComponent<TextMesh>()?.text ?? o.GetComponent<Text>()?.text;
