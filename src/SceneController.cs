@@ -213,7 +213,7 @@ public class SceneController : MonoBehaviour
                 {
                     //Instanciar uma carta = original Card
                     //vai chamar as de baixo ao lado
-                    card = Instantiate(originalCard) as MemoryCard;
+                    card = Instantiate(originalCard);
 
                     // Se eu instanciar os objetos em outros objetos... Eu crio uma "arvore" de objetos,
                     // facilitando a captura de outros componentes do mesmo jogo e
