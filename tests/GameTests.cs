@@ -94,7 +94,9 @@ public class GameTests
         var start = cards[0].transform.position;
         var cells = cards.Select(c => (Math.Round((c.transform.position.x - start.x) / SceneController.offsetX, 3),
                                        Math.Round((start.y - c.transform.position.y) / SceneController.offsetY, 3)));
-        var grid = from col in Enumerable.Range(0, 6) from row in Enumerable.Range(0, 2) select ((double)col, (double)row);
+        var grid = from col in Enumerable.Range(0, SceneController.gridCols)
+                   from row in Enumerable.Range(0, SceneController.gridRows)
+                   select ((double)col, (double)row);
         Assert.Equal(grid.OrderBy(c => c), cells.OrderBy(c => c));
         Assert.All(cards, c => Assert.Equal("carta_" + c.id, c.GetComponent<SpriteRenderer>().sprite.name));
         Assert.All(cards, c => Assert.Equal(c.soundStart, c.GetComponent<AudioSource>().Played));
